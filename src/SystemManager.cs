@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Gold, the owned cars and the language, kept in PlayerPrefs between scenes and runs.
+/// </summary>
+public class SystemManager : MonoBehaviour {
+	public static int gold;
+	public static int m;
+	// One flag per car index that _selectedCar can hold.
+	public static bool[] Cars = new bool[256];
+	public static byte _selectedCar;
+	public static GameObject selectedCar;
+	public static string SystemLanguageName;
+	
+	void Awake () {
+		gold = PlayerPrefs.GetInt("gold");
+		// Car 0 is owned from the start, since gold only comes from driving.
+		for(int i = 0; i < Cars.Length; i++)
+			Cars[i] = i == 0 || PlayerPrefs.GetInt("car" + i) == 1;
+		SystemLanguageName = PlayerPrefs.GetString("language");
+	}
+	
+	void Update () {
+		GameObject goldText = GameObject.Find("goldText");
+		if(goldText)
+			goldText.GetComponent<TextMesh>().text = gold.ToString();
+		GameObject textHightScore = GameObject.Find("TextHightScore");
+		if(textHightScore)
+			textHightScore.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("HightScore") + " M";
+	}
+	
+	/// <summary>
+	/// Stores gold, and m when it beats the best distance.
+	/// </summary>
+	public static void Save () {
+		PlayerPrefs.SetInt("gold", gold);
+		if(m > PlayerPrefs.GetInt("HightScore"))
+			PlayerPrefs.SetInt("HightScore", m);
+		PlayerPrefs.Save();
+	}
+	
+	public static void BoolSave (int i) {
+		Cars[i] = true;
+		PlayerPrefs.SetInt("car" + i, 1);
+		PlayerPrefs.Save();
+	}
+}
