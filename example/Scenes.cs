@@ -55,14 +55,18 @@ public static class Scenes {
 		return o;
 	}
 
+	static GameObject Clickable(string name) {
+		GameObject o = Shown(name);
+		o.AddComponent<BoxCollider>();
+		return o;
+	}
+
 	static TextMesh Text(string name) { return Shown(name).AddComponent<TextMesh>(); }
 
 	static Texture2D Texture(string name) { return new Texture2D(1, 1) { name = name }; }
 
 	static Button Button(string name, GameObject camera) {
-		GameObject o = Shown(name);
-		o.AddComponent<BoxCollider>();
-		Button button = o.AddComponent<Button>();
+		Button button = Clickable(name).AddComponent<Button>();
 		button.Camera = camera;
 		button.eng = Texture(name + "_en");
 		return button;
@@ -73,11 +77,8 @@ public static class Scenes {
 	}
 
 	static void Language() {
-		foreach (string name in new[] { "eng", "tr" }) {
-			GameObject o = Shown(name);
-			o.AddComponent<BoxCollider>();
-			o.AddComponent<LanguageButton>();
-		}
+		Clickable("eng").AddComponent<LanguageButton>();
+		Clickable("tr").AddComponent<LanguageButton>();
 	}
 
 	static void CarSelect() {
@@ -120,13 +121,11 @@ public static class Scenes {
 		Button("MenuyeDon", null).GetComponent<Collider>().enabled = false;
 		new GameObject("AdmobVNTISObject").AddComponent<AdmobVNTIS>();
 		new GameObject("AdmobVNTISInterstitialObject").AddComponent<AdmobVNTIS_Interstitial>();
-		Shown("showBanner").AddComponent<clickToShowBanner>().gameObject.AddComponent<GUIText>();
-		Shown("hideBanner").AddComponent<clickToHideBanner>();
-		Shown("showMargin").AddComponent<clickToShowMargin>();
-		Shown("showMarginAndThenAlign").AddComponent<clickToShowMarginAndThenAlign>();
-		Shown("showRules").AddComponent<clickToShowRules>();
-		Shown("loadInterstitial").AddComponent<clicktoloadinterstitial>();
-		foreach (string name in new[] { "showBanner", "hideBanner", "showMargin", "showMarginAndThenAlign", "showRules", "loadInterstitial" })
-			GameObject.Find(name).AddComponent<BoxCollider>();
+		Clickable("showBanner").AddComponent<clickToShowBanner>().gameObject.AddComponent<GUIText>();
+		Clickable("hideBanner").AddComponent<clickToHideBanner>();
+		Clickable("showMargin").AddComponent<clickToShowMargin>();
+		Clickable("showMarginAndThenAlign").AddComponent<clickToShowMarginAndThenAlign>();
+		Clickable("showRules").AddComponent<clickToShowRules>();
+		Clickable("loadInterstitial").AddComponent<clicktoloadinterstitial>();
 	}
 }

@@ -150,8 +150,8 @@ public class GameTests {
 			if (on.Count == 1 && (heard.Count == 0 || heard.Last() != clips.IndexOf(on[0]) + 1)) heard.Add(clips.IndexOf(on[0]) + 1);
 		}
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, heard);
-		Assert.InRange(GameManager.CarController.speed, 17.5f, 20f);
-		Assert.Matches(@"^\d+ M +1[45]\d KM/S$", Host.labels.Single());
+		Assert.InRange(GameManager.CarController.speed, 19.5f, 20f);
+		Assert.Matches(@"^\d+ M +15\d KM/S$", Host.labels.Single());
 	}
 
 	[Fact]

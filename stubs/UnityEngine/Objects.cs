@@ -95,6 +95,11 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
+		internal override Component Copy() {
+			MonoBehaviour mb = (MonoBehaviour)base.Copy();
+			mb.awoken = mb.started = false;
+			return mb;
+		}
 		public void Invoke(string methodName, float time) { Host.invokes.Add(Tuple.Create(this, methodName, Host.time + time)); }
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			Host.Step(new Coroutine { owner = this, routine = routine });
