@@ -38,19 +38,22 @@ public static class Program {
 
 	static string Text(GameObject o) {
 		TextMesh mesh = o.GetComponent<TextMesh>();
-		GUIText gui = o.guiText;
-		return mesh != null && o.renderer.enabled ? mesh.text : gui != null && gui.enabled ? gui.text : null;
+		return mesh != null ? mesh.text : o.guiText != null ? o.guiText.text : null;
+	}
+
+	static bool Shown(GameObject o) {
+		return o.GetComponent<TextMesh>() != null ? o.renderer.enabled : o.guiText != null && o.guiText.enabled;
 	}
 
 	static string Show() {
 		return "level " + Application.loadedLevelName + string.Concat(Host.labels.Select(l => "\nlabel " + l))
-			+ string.Concat(Host.Live().Where(o => Text(o) != null).Select(o => "\n" + o.name + ": " + Text(o)));
+			+ string.Concat(Host.Live().Where(o => Shown(o) && Text(o) != null).Select(o => "\n" + o.name + ": " + Text(o)));
 	}
 
 	static string Describe(string name, GameObject o) {
 		if (o == null) return name + " not found";
 		Renderer r = o.renderer;
-		string text = o.GetComponent<TextMesh>() != null ? o.GetComponent<TextMesh>().text : o.guiText != null ? o.guiText.text : null;
+		string text = Text(o);
 		return name + " " + o.transform.position + (r == null ? "" : " renderer " + (r.enabled ? "on" : "off") + " " + r.material.color
 			+ " texture " + (r.material.mainTexture == null ? "none" : r.material.mainTexture.name))
 			+ (o.collider == null ? "" : " collider " + (o.collider.enabled ? "on" : "off")) + (text == null ? "" : " text \"" + text + "\"");
