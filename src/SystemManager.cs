@@ -12,6 +12,9 @@ public class SystemManager : MonoBehaviour {
 	public static GameObject selectedCar;
 	public static string SystemLanguageName;
 	
+	GameObject goldText;
+	GameObject textHightScore;
+	
 	void Awake () {
 		gold = PlayerPrefs.GetInt("gold");
 		// Car 0 is owned from the start, since gold only comes from driving.
@@ -20,11 +23,15 @@ public class SystemManager : MonoBehaviour {
 		SystemLanguageName = PlayerPrefs.GetString("language");
 	}
 	
+	void Start () {
+		goldText = GameObject.Find("goldText");
+		textHightScore = GameObject.Find("TextHightScore");
+	}
+	
+	// Only the garage has these texts.
 	void Update () {
-		GameObject goldText = GameObject.Find("goldText");
 		if(goldText)
 			goldText.GetComponent<TextMesh>().text = gold.ToString();
-		GameObject textHightScore = GameObject.Find("TextHightScore");
 		if(textHightScore)
 			textHightScore.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("HightScore") + " M";
 	}
