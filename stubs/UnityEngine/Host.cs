@@ -129,16 +129,6 @@ namespace UnityEngine {
 			c.due = time + (wait == null ? 0 : wait.seconds);
 			coroutines.Add(c);
 		}
-
-		internal static List<BoxCollider> Boxes() { return Live().SelectMany(o => o.components).OfType<BoxCollider>().Where(c => c.enabled).ToList(); }
-		internal static Transform Root(Transform t) { return t.parent == null ? t : Root(t.parent); }
-		internal static bool Body(Transform t) { return t != null && (t.GetComponent<Rigidbody>() != null || Body(t.parent)); }
-		internal static void Bounds(BoxCollider c, out Vector3 min, out Vector3 max) {
-			Vector3 s = c.transform.lossyScale, center = c.transform.position + Vector3.Scale(c.center, s), size = Vector3.Scale(c.size, s);
-			Vector3 half = new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)) * 0.5f;
-			min = center - half;
-			max = center + half;
-		}
 	}
 
 	public static class Physics {
@@ -146,19 +136,19 @@ namespace UnityEngine {
 
 		// Enter events, once per overlap, where one side has a Rigidbody.
 		internal static void Step() {
-			List<BoxCollider> boxes = Host.Boxes();
+			List<BoxCollider> boxes = Boxes();
+			int n = boxes.Count;
+			Vector3[] min = new Vector3[n], max = new Vector3[n];
+			for (int i = 0; i < n; i++) Bounds(boxes[i], out min[i], out max[i]);
 			HashSet<Tuple<int, int>> now = new HashSet<Tuple<int, int>>();
-			for (int i = 0; i < boxes.Count; i++)
-				for (int j = i + 1; j < boxes.Count; j++) {
+			for (int i = 0; i < n; i++)
+				for (int j = i + 1; j < n; j++) {
 					BoxCollider a = boxes[i], b = boxes[j];
-					if (Host.Root(a.transform) == Host.Root(b.transform) || !Host.Body(a.transform) && !Host.Body(b.transform)) continue;
-					Vector3 amin, amax, bmin, bmax;
-					Host.Bounds(a, out amin, out amax);
-					Host.Bounds(b, out bmin, out bmax);
 					bool overlap = true;
-					for (int k = 0; k < 3; k++) overlap &= amin[k] < bmax[k] && bmin[k] < amax[k];
+					for (int k = 0; k < 3; k++) overlap &= min[i][k] < max[j][k] && min[j][k] < max[i][k];
+					if (!overlap || Root(a.transform) == Root(b.transform) || !Body(a.transform) && !Body(b.transform)) continue;
 					Tuple<int, int> pair = Tuple.Create(Math.Min(a.id, b.id), Math.Max(a.id, b.id));
-					if (!overlap || !now.Add(pair) || touching.Contains(pair)) continue;
+					if (!now.Add(pair) || touching.Contains(pair)) continue;
 					if (a.isTrigger || b.isTrigger) {
 						Host.Send(a.gameObject, "OnTriggerEnter", b);
 						Host.Send(b.gameObject, "OnTriggerEnter", a);
@@ -173,9 +163,9 @@ namespace UnityEngine {
 		// The nearest box the ray enters within distance; boxes that hold the origin are skipped.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) {
 			hitInfo = new RaycastHit();
-			foreach (BoxCollider c in Host.Boxes()) {
+			foreach (BoxCollider c in Boxes()) {
 				Vector3 min, max;
-				Host.Bounds(c, out min, out max);
+				Bounds(c, out min, out max);
 				float near = 0, far = distance;
 				bool inside = true;
 				for (int k = 0; k < 3; k++) {
@@ -193,6 +183,16 @@ namespace UnityEngine {
 				hitInfo.transform = c.transform;
 			}
 			return hitInfo.transform != null;
+		}
+
+		static List<BoxCollider> Boxes() { return Host.Live().SelectMany(o => o.components).OfType<BoxCollider>().Where(c => c.enabled).ToList(); }
+		static Transform Root(Transform t) { return t.parent == null ? t : Root(t.parent); }
+		static bool Body(Transform t) { return t != null && (t.GetComponent<Rigidbody>() != null || Body(t.parent)); }
+		static void Bounds(BoxCollider c, out Vector3 min, out Vector3 max) {
+			Vector3 s = c.transform.lossyScale, center = c.transform.position + Vector3.Scale(c.center, s), size = Vector3.Scale(c.size, s);
+			Vector3 half = new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)) * 0.5f;
+			min = center - half;
+			max = center + half;
 		}
 	}
 
