@@ -281,9 +281,11 @@ public class CarController : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// During the 0.2 s shift, gas adds nothing and drag pauses.
+	/// During the 0.2 s shift, gas adds nothing and drag pauses. SetSpeed asks for the shift every
+	/// frame until it is done; only the first call shifts.
 	/// </summary>
 	public IEnumerator changeGear(int gear){
+		if(_isChangingGear) yield break;
 		_isChangingGear = true;
 		yield return new WaitForSeconds(0.2f);
 		currentGearProperty = gear;

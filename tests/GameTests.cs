@@ -155,6 +155,30 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ADownshiftRightAfterAnUpshiftHolds() {
+		Open("Main");
+		Run("tilt 1", "wait 1", "touch 1000 300");
+		Until(() => GameManager.CarController.speed > 8, 10);
+		// Gas adds nothing until the shift to 3 is done.
+		float held = GameManager.CarController.speed;
+		while (GameManager.CarController.speed == held) Run("wait 0.02");
+		// Braking a tenth of a second drops below 7.3, back to 2; gas then shifts to 3 again at 8.
+		List<AudioSource> clips = GameManager.MainManager.clips;
+		List<int> heard = new List<int>();
+		Action<string, int> hold = (press, frames) => {
+			Run(press);
+			for (int i = 0; i < frames; i++) {
+				Run("wait 0.02");
+				int on = clips.FindIndex(c => c.volume == 1) + 1;
+				if (heard.Count == 0 || heard.Last() != on) heard.Add(on);
+			}
+		};
+		hold("touch 100 300", 6);
+		hold("touch 1000 300", 60);
+		Assert.Equal(new[] { 2, 3, 2 }, heard);
+	}
+
+	[Fact]
 	public void BrakeStopsAtFourTiltStaysOnTheRoadAndBackOpensTheGarage() {
 		Open("Main");
 		Run("tilt -1", "wait 1");
