@@ -137,17 +137,22 @@ public class GameTests {
 		Assert.Equal(24f, GameManager.CarController.maxSpeed);
 	}
 
+	// Adds the number of the one clip playing, when it is not the last one heard.
+	static void Hear(List<int> heard) {
+		List<AudioSource> clips = GameManager.MainManager.clips;
+		List<AudioSource> on = clips.Where(c => c.volume == 1).ToList();
+		if (on.Count == 1 && (heard.Count == 0 || heard.Last() != clips.IndexOf(on[0]) + 1)) heard.Add(clips.IndexOf(on[0]) + 1);
+	}
+
 	[Fact]
 	public void GasRisesThroughTheGearsAndShiftsChangeTheClip() {
 		Open("Main");
 		// At the edge of the road no lane's car is in the way.
 		Run("tilt 1", "wait 1", "touch 1000 300");
-		List<AudioSource> clips = GameManager.MainManager.clips;
 		List<int> heard = new List<int>();
 		for (int i = 0; i < 400; i++) {
 			Run("wait 0.1");
-			List<AudioSource> on = clips.Where(c => c.volume == 1).ToList();
-			if (on.Count == 1 && (heard.Count == 0 || heard.Last() != clips.IndexOf(on[0]) + 1)) heard.Add(clips.IndexOf(on[0]) + 1);
+			Hear(heard);
 		}
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, heard);
 		Assert.InRange(GameManager.CarController.speed, 19.5f, 20f);
@@ -163,14 +168,12 @@ public class GameTests {
 		float held = GameManager.CarController.speed;
 		while (GameManager.CarController.speed == held) Run("wait 0.02");
 		// Braking a tenth of a second drops below 7.3, back to 2; gas then shifts to 3 again at 8.
-		List<AudioSource> clips = GameManager.MainManager.clips;
 		List<int> heard = new List<int>();
 		Action<string, int> hold = (press, frames) => {
 			Run(press);
 			for (int i = 0; i < frames; i++) {
 				Run("wait 0.02");
-				int on = clips.FindIndex(c => c.volume == 1) + 1;
-				if (heard.Count == 0 || heard.Last() != on) heard.Add(on);
+				Hear(heard);
 			}
 		};
 		hold("touch 100 300", 6);
