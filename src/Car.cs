@@ -31,8 +31,6 @@ public class Car : MonoBehaviour {
 		{
 			Application.LoadLevel("CarSelect");
 		}
-			int f = (int)r/100;
-			int gold = f * 20;
 			float speed = _Car.GetComponent<CarController>().speed;
 			GUI.skin.label.fontSize = 35;
 			// The speed shown is speed times eight, truncated.
