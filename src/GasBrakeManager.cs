@@ -66,11 +66,11 @@ public class GasBrakeManager : MonoBehaviour
             foreach (Touch touch2 in Input.touches)
             {
                 Vector2 position = touch2.position;
-                if (position.x > (float)(Screen.width / 2))
+                if (position.x > Screen.width / 2)
                 {
                     gasPressed = true;
                 }
-                if (position.x < (float)(Screen.width / 2))
+                if (position.x < Screen.width / 2)
                 {
                     brakePressed = true;
                 }

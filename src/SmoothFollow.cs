@@ -20,7 +20,7 @@ public class SmoothFollow : MonoBehaviour
 
     private void LateUpdate()
     {
-        if (!(bool)this.target)
+        if (!this.target)
         {
             return;
         }
