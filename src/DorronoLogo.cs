@@ -13,7 +13,7 @@ public class DorronoLogo : MonoBehaviour
     private void Start()
     {
         this._opacity = 0f;
-        base.renderer.material.color = new Color(base.renderer.material.color.r, base.renderer.material.color.g, base.renderer.material.color.b, 0f);
+        renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, 0f);
         this._add = true;
     }
 
@@ -29,12 +29,12 @@ public class DorronoLogo : MonoBehaviour
             this._opacity += 0.5f * Time.deltaTime;
             if (this._opacity < 1f)
             {
-                base.renderer.material.color = new Color(base.renderer.material.color.r, base.renderer.material.color.g, base.renderer.material.color.b, this._opacity);
+                renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, this._opacity);
             }
             else
             {
                 this._add = false;
-                base.Invoke("Wait", 2f);
+                Invoke("Wait", 2f);
             }
         }
         if (this._remove)
@@ -42,7 +42,7 @@ public class DorronoLogo : MonoBehaviour
             this._opacity -= Time.deltaTime;
             if (this._opacity > 0f)
             {
-                base.renderer.material.color = new Color(base.renderer.material.color.r, base.renderer.material.color.g, base.renderer.material.color.b, this._opacity);
+                renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, this._opacity);
             }
             else
             {

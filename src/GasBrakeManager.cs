@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class GasBrakeManager : MonoBehaviour
@@ -38,7 +37,7 @@ public class GasBrakeManager : MonoBehaviour
     {
         if (GameManager.CarState == CarState.CRASHED)
         {
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
         if (this.carController == null)
         {
@@ -63,9 +62,9 @@ public class GasBrakeManager : MonoBehaviour
         {
             bool gasPressed = false;
             bool brakePressed = false;
-            foreach (Touch touch2 in Input.touches)
+            foreach (Touch touch in Input.touches)
             {
-                Vector2 position = touch2.position;
+                Vector2 position = touch.position;
                 if (position.x > Screen.width / 2)
                 {
                     gasPressed = true;

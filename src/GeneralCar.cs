@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class GeneralCar : MonoBehaviour
@@ -20,20 +19,20 @@ public class GeneralCar : MonoBehaviour
 
     public float speed = 35f;
 
-    public GeneralCar.Pos p = GeneralCar.Pos.Middle;
+    public Pos p = Pos.Middle;
 
     public GameObject[] wheels = new GameObject[4];
 
     public void Change()
     {
-        this.p = GeneralCar.Pos.Right;
+        this.p = Pos.Right;
     }
 
     private void Start()
     {
         for (int i = 0; i < 4; i++)
         {
-            Transform child = base.transform.GetChild(i);
+            Transform child = transform.GetChild(i);
             this.wheels[i] = child.gameObject;
         }
     }
@@ -70,35 +69,35 @@ public class GeneralCar : MonoBehaviour
         this.wheels[1].transform.Rotate(this.whellSpeed, 0f, 0f);
         this.wheels[2].transform.Rotate(this.whellSpeed, 0f, 0f);
         this.wheels[3].transform.Rotate(this.whellSpeed, 0f, 0f);
-        if (base.transform.position.z > this.rightZ - 2f)
+        if (transform.position.z > this.rightZ - 2f)
         {
             GarageCamera.locked = true;
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
         switch (this.p)
         {
-            case GeneralCar.Pos.Right:
+            case Pos.Right:
                 {
-                    if (base.transform.position.z > this.rightZ)
+                    if (transform.position.z > this.rightZ)
                     {
-                        base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - this.speed * Time.deltaTime);
+                        transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - this.speed * Time.deltaTime);
                     }
-                    if (base.transform.position.z < this.rightZ)
+                    if (transform.position.z < this.rightZ)
                     {
-                        base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + this.speed * Time.deltaTime);
+                        transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + this.speed * Time.deltaTime);
                     }
                     this.Fasting();
                     break;
                 }
-            case GeneralCar.Pos.Middle:
+            case Pos.Middle:
                 {
-                    if (base.transform.position.z > this.middleZ)
+                    if (transform.position.z > this.middleZ)
                     {
-                        base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - this.speed * Time.deltaTime);
+                        transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - this.speed * Time.deltaTime);
                     }
-                    if (base.transform.position.z < this.middleZ)
+                    if (transform.position.z < this.middleZ)
                     {
-                        base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + this.speed * Time.deltaTime);
+                        transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + this.speed * Time.deltaTime);
                     }
                     this.Slowing();
                     break;

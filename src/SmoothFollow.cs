@@ -26,13 +26,13 @@ public class SmoothFollow : MonoBehaviour
         }
         float targetAngle = this.target.eulerAngles.y;
         float targetHeight = this.target.position.y + this.height;
-        float currentAngle = base.transform.eulerAngles.y;
-        float currentHeight = base.transform.position.y;
+        float currentAngle = transform.eulerAngles.y;
+        float currentHeight = transform.position.y;
         currentAngle = Mathf.LerpAngle(currentAngle, targetAngle, this.rotationDamping * Time.deltaTime);
         currentHeight = Mathf.Lerp(currentHeight, targetHeight, this.heightDamping * Time.deltaTime);
         Quaternion rotation = Quaternion.Euler(0f, currentAngle, 0f);
-        base.transform.position = new Vector3(0f, this.target.position.y, this.target.position.z);
-        base.transform.position -= rotation * Vector3.forward * this.distance;
-        base.transform.position = new Vector3(base.transform.position.x, currentHeight, base.transform.position.z);
+        transform.position = new Vector3(0f, this.target.position.y, this.target.position.z);
+        transform.position -= rotation * Vector3.forward * this.distance;
+        transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
     }
 }
