@@ -5,8 +5,8 @@ public class Car : MonoBehaviour {
 	 public float breaking;
 	 public float carShunt;
 	 public int money;
-	 string t;
-	 public static float r;
+	 string distanceText;
+	 public static float distance;
 	 GameObject g;
 	GameObject _Car;
 	public Texture2D texture2D;
@@ -17,9 +17,9 @@ public class Car : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// r is static and shared by every Car; ScoreCalc reads whichever instance wrote last.
-		r = transform.position.z;
-		t = Mathf.Round(r).ToString();
+		// distance is static and shared by every Car; ScoreCalc reads whichever instance wrote last.
+		distance = transform.position.z;
+		distanceText = Mathf.Round(distance).ToString();
 		if(Application.loadedLevelName != "CarSelect"){
 		texture2D = GameObject.Find("GameManager").GetComponent<GameManager>().texture2D;
 	}
@@ -34,14 +34,14 @@ public class Car : MonoBehaviour {
 			float speed = _Car.GetComponent<CarController>().speed;
 			GUI.skin.label.fontSize = 35;
 			// The speed shown is speed times eight, truncated.
-			GUI.Label(new Rect(Screen.width/2.4f,0,Screen.width,Screen.height/5),t+" M         "+ (int)(speed*8)+" KM/S" );
+			GUI.Label(new Rect(Screen.width/2.4f,0,Screen.width,Screen.height/5),distanceText+" M         "+ (int)(speed*8)+" KM/S" );
 		}
 	}
 	public static void ScoreCalc(){
-		// Every 100 metres earns 20 gold: r 1250 gives f 12 and 240 gold.
-		int f = (int)r/100;
-		SystemManager.gold += f * 20;
-		SystemManager.m = (int)r;
+		// Every 100 metres earns 20 gold: distance 1250 gives hundreds 12 and 240 gold.
+		int hundreds = (int)distance/100;
+		SystemManager.gold += hundreds * 20;
+		SystemManager.lastDistance = (int)distance;
 		
 		SystemManager.Save();
 	}

@@ -98,7 +98,7 @@ public class CarController : MonoBehaviour {
 			GameManager.CarState = CarState.CRASHED;
 			Car.ScoreCalc();
 			Destroy(GameObject.Find("SystemManager"));
-			DeaD();
+			Dead();
 			// CrashObject keeps this root moving forward at the crash speed.
 			CrashObject obj = gameObject.AddComponent<CrashObject>();
 			obj.speed = speed;
@@ -150,7 +150,7 @@ public class CarController : MonoBehaviour {
 	/// Shows the result screen. Every named object must exist, or Find returns null and this
 	/// throws.
 	/// </summary>
-	void DeaD(){
+	void Dead(){
 				
 		GameObject.Find("GUIEkMesafe").renderer.enabled = true;
 		GameObject.Find("YenidenBasla").collider.enabled = true;
@@ -158,13 +158,13 @@ public class CarController : MonoBehaviour {
 		GameObject.Find("GUIAraba").renderer.enabled = true;
 		GameObject.Find("GUIEkGold").renderer.enabled = true;
 		
-		float f = transform.position.z;
+		float distance = transform.position.z;
 		// Uses the same 100 metres to 20 gold rule as ScoreCalc.
-		int m = (int)f / 100;
+		int hundreds = (int)distance / 100;
 		
-		GameObject.Find("GUIEkGold").GetComponent<TextMesh>().text = (m * 20).ToString();
+		GameObject.Find("GUIEkGold").GetComponent<TextMesh>().text = (hundreds * 20).ToString();
 		
-		GameObject.Find("GUIEkMesafe").GetComponent<TextMesh>().text = Mathf.Round(f).ToString()+" M";
+		GameObject.Find("GUIEkMesafe").GetComponent<TextMesh>().text = Mathf.Round(distance).ToString()+" M";
 		AdmobVNTIS AdmobVNTISObject = FindObjectOfType<AdmobVNTIS>();
 		AdmobVNTISObject.showBanner();
 		

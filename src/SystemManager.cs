@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SystemManager : MonoBehaviour {
 	public static int gold;
-	public static int m;
+	public static int lastDistance;
 	// One flag per car index that _selectedCar can hold.
 	public static bool[] Cars = new bool[256];
 	public static byte _selectedCar;
@@ -37,12 +37,12 @@ public class SystemManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Stores gold, and m when it beats the best distance.
+	/// Stores gold, and lastDistance when it beats the best distance.
 	/// </summary>
 	public static void Save () {
 		PlayerPrefs.SetInt("gold", gold);
-		if(m > PlayerPrefs.GetInt("HightScore"))
-			PlayerPrefs.SetInt("HightScore", m);
+		if(lastDistance > PlayerPrefs.GetInt("HightScore"))
+			PlayerPrefs.SetInt("HightScore", lastDistance);
 		PlayerPrefs.Save();
 	}
 	

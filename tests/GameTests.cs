@@ -274,9 +274,9 @@ public class GameTests {
 	[Fact]
 	public void TheBestDistanceOnlyRises() {
 		Open("CarSelect");
-		SystemManager.m = 500;
+		SystemManager.lastDistance = 500;
 		SystemManager.Save();
-		SystemManager.m = 300;
+		SystemManager.lastDistance = 300;
 		SystemManager.Save();
 		Run("wait 0.1");
 		Assert.Equal("500 M", Text("TextHightScore"));
