@@ -49,7 +49,7 @@ public class GeneralCar : MonoBehaviour
         }
     }
 
-    private void Fasting()
+    private void Speeding()
     {
         if (this.whellSpeed < 55f)
         {
@@ -86,7 +86,7 @@ public class GeneralCar : MonoBehaviour
                     {
                         transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + this.speed * Time.deltaTime);
                     }
-                    this.Fasting();
+                    this.Speeding();
                     break;
                 }
             case Pos.Middle:
